@@ -43,8 +43,7 @@ namespace ElbeBex
 
 			Debug.DrawRay(steeringAxisTransform.position, steeringDirection, Color.blue);
 
-            // Tan receives currentAngle in degrees, although Mathf.Tan expects radians.
-            Vector3 pivotPoint = transform.position + transform.right * (Mathf.Tan(currentAngle)*Mathf.Rad2Deg*steeringAxisTransform.localPosition.z);
+            Vector3 pivotPoint = transform.position + transform.right * (Mathf.Tan(currentAngle * Mathf.Deg2Rad)*Mathf.Rad2Deg*steeringAxisTransform.localPosition.z);
 
 			if (Input.GetAxis(accelAxis) > accelDeadzone || Input.GetAxis(accelAxis) < -accelDeadzone)
 			{
