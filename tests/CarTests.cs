@@ -8,7 +8,7 @@ public class CarTests : World
     [Fact]
     public void DefaultMappingDrivesThroughJoystickOne()
     {
-        CarUserControl control = Car();
+        CarUserControl control = Race.Car();
         var car = control.GetComponent<CarController>();
         Axis("Joy01_RightTrigger", 1);
         Frames(50);
@@ -48,10 +48,8 @@ public class CarTests : World
     [Fact]
     public void CameraRisesWithSpeed()
     {
-        CarUserControl control = Car();
-        var camera = new GameObject("camera");
-        camera.transform.parent = control.transform;
-        camera.AddComponent<CameraHeightController>().carController = control.GetComponent<CarController>();
+        CarUserControl control = Race.Car();
+        GameObject camera = Camera.main.gameObject;
         Frames(1);
         Assert.Equal(20, camera.transform.localPosition.y);
         Axis("Joy01_RightTrigger", 1);
@@ -62,10 +60,7 @@ public class CarTests : World
     [Fact]
     public void CrashIsSilentAtRestAndLoudAtSpeed()
     {
-        CarUserControl control = Car();
-        var source = control.gameObject.AddComponent<AudioSource>();
-        source.clip = AudioClip.Create("crash", 44100, 1, 44100, false);
-        control.gameObject.AddComponent<CrashSfx>().carController = control.GetComponent<CarController>();
+        var source = Race.Car().GetComponent<AudioSource>();
         var wall = new GameObject("wall");
         wall.AddComponent<BoxCollider>().size = new Vector3(10, 1, 1);
         Frames(1);

@@ -46,6 +46,7 @@ public class GameManager : MonoBehaviour {
         // Runs in Start so the other objects' Awake, including SoundManager's singleton, has
         // already happened.
         ControlAssign.init(numCarControls, numPlayers, minSecToRadioChange, maxSecToRadioChange, playerUI, CUC);
+        startGame();
     }
 
     public void startGame() {
@@ -73,10 +74,11 @@ public class GameManager : MonoBehaviour {
     }
 
     public void Update() {
-        // Re-read every frame, but ControlAssign only receives the count at init.
+        // Re-read every frame and handed on, so a joystick plugged in later joins at the next deal.
         numPlayers = Input.GetJoystickNames().Length;
         if (numPlayers < 1)
             numPlayers = 1;
+        ControlAssign.setNumPlayer(numPlayers);
         if (gameStarted) {
             timePassed += Time.deltaTime;
         }

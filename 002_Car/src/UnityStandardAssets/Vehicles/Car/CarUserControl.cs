@@ -133,8 +133,8 @@ namespace UnityStandardAssets.Vehicles.Car
 		/// Each array index is a function (the I_ constants), and each value picks a controller.
 		/// Values 1, 2 and 3 select joysticks 2 to 4, and any other value selects joystick 1.
 		/// Indices past I_DOOROPEN are ignored. Functions beyond the array's length keep empty axis
-		/// names. Example: {0, 2, 1} takes the left stick, X and left trigger from joystick 3 and
-		/// the bumpers from joystick 2.
+		/// names. Example: {0, 2, 1} steers with the left stick of joystick 1, takes the triggers
+		/// and X from joystick 3 and the bumpers from joystick 2.
 		/// </summary>
 		public void SetControllsFromAssignments(int[] assignments){
 			
@@ -160,38 +160,38 @@ namespace UnityStandardAssets.Vehicles.Car
 				case I_STEER:
 					switch(assignments[i]){
 					case 1:
-						_vertical = InputController.Joystick02.Joy02_RightStickY.ToString();
+						_horizontal = InputController.Joystick02.Joy02_LeftStickX.ToString();
 						break;
 					case 2:
-						_vertical = InputController.Joystick03.Joy03_RightStickY.ToString();
+						_horizontal = InputController.Joystick03.Joy03_LeftStickX.ToString();
 						break;
 					case 3:
-						_vertical = InputController.Joystick04.Joy04_RightStickY.ToString();
+						_horizontal = InputController.Joystick04.Joy04_LeftStickX.ToString();
 						break;
 					default:
-						_vertical = InputController.Joystick01.Joy01_RightStickY.ToString();
+						_horizontal = InputController.Joystick01.Joy01_LeftStickX.ToString();
 						break;
 					}
 					break;
 				case I_ACCEL:
 					switch(assignments[i]){
 					case 1:
-						_horizontal = InputController.Joystick02.Joy02_LeftStickX.ToString();
+						_RightTrigger = InputController.Joystick02.Joy02_RightTrigger.ToString();
 						_button0 = InputController.Joystick02.Joy02_X.ToString();
 						_LeftTrigger = InputController.Joystick02.Joy02_LeftTrigger.ToString();
 						break;
 					case 2:
-						_horizontal = InputController.Joystick03.Joy03_LeftStickX.ToString();
+						_RightTrigger = InputController.Joystick03.Joy03_RightTrigger.ToString();
 						_button0 = InputController.Joystick03.Joy03_X.ToString();
 						_LeftTrigger = InputController.Joystick03.Joy03_LeftTrigger.ToString();
 						break;
 					case 3:
-						_horizontal = InputController.Joystick04.Joy04_LeftStickX.ToString();
+						_RightTrigger = InputController.Joystick04.Joy04_RightTrigger.ToString();
 						_button0 = InputController.Joystick04.Joy04_X.ToString();
 						_LeftTrigger = InputController.Joystick04.Joy04_LeftTrigger.ToString();
 						break;
 					default:
-						_horizontal = InputController.Joystick01.Joy01_LeftStickX.ToString();
+						_RightTrigger = InputController.Joystick01.Joy01_RightTrigger.ToString();
 						_button0 = InputController.Joystick01.Joy01_X.ToString();
 						_LeftTrigger = InputController.Joystick01.Joy01_LeftTrigger.ToString();
 						break;

@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.Vehicles.Car;
+
+/// <summary>
+/// Builds the race scene in code, as its scene file would: the car first, then the game manager,
+/// the radio and the players' UI. Art and sound are blank placeholders.
+/// </summary>
+public static class Race
+{
+    public static void Build()
+    {
+        CarUserControl car = Car();
+        var manager = new GameObject("GameManager").AddComponent<GameManager>();
+        (manager.maxTime, manager.targetTiles, manager.playerUI) = (300, 20, PlayerUI());
+        var radio = new GameObject("SoundManager").AddComponent<SoundManager>();
+        radio.radioFiles = new[] { Clip("song 1", 30), Clip("song 2", 45), Clip("song 3", 20) };
+        (radio.jingle, radio.whiteNoise) = (Clip("jingle", 8), Clip("white noise", 10));
+    }
+
+    public static AudioClip Clip(string name, int seconds) => AudioClip.Create(name, 8000 * seconds, 1, 8000, false);
+
+    public static CarUserControl Car()
+    {
+        var car = new GameObject("Car") { tag = "Player" };
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
+        var control = car.AddComponent<CarUserControl>();
+        control.wiperAnimator = car.AddComponent<Animator>();
+        car.AddComponent<AudioSource>().clip = Clip("crash", 1);
+        car.AddComponent<CrashSfx>().carController = control.GetComponent<CarController>();
+        var camera = new GameObject("Camera") { tag = "MainCamera" };
+        camera.transform.parent = car.transform;
+        camera.AddComponent<Camera>().orthographicSize = 5;
+        camera.AddComponent<CameraHeightController>().carController = control.GetComponent<CarController>();
+        return control;
+    }
+
+    // AssignSymbol with its eight slots, each an Image and an Animator, and a sprite for each control.
+    public static GameObject PlayerUI()
+    {
+        var ui = new GameObject("PlayerUI");
+        var symbols = ui.AddComponent<AssignSymbol>();
+        symbols.nPlayers = 4;
+        for (int player = 1; player <= 4; player++)
+            for (int slot = 1; slot <= 2; slot++)
+            {
+                var image = new GameObject($"p{player}Control{slot}");
+                image.transform.parent = ui.transform;
+                image.AddComponent<Image>();
+                image.AddComponent<Animator>();
+                typeof(AssignSymbol).GetField(image.name).SetValue(symbols, image);
+            }
+        foreach (string control in new[] { "steer", "accel", "gear", "navi", "horn", "wiper", "air", "slight", "door" })
+            typeof(AssignSymbol).GetField(control).SetValue(symbols, new Sprite { name = control });
+        return ui;
+    }
+}
