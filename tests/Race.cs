@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 
 /// <summary>
 /// Builds the race scene in code, as its scene file would: the car first, then the game manager,
-/// the radio and the players' UI. Art and sound are blank placeholders.
+/// the radio, the road, the flies and the players' UI. Art and sound are blank placeholders.
 /// </summary>
 public static class Race
 {
@@ -16,6 +17,46 @@ public static class Race
         var radio = new GameObject("SoundManager").AddComponent<SoundManager>();
         radio.radioFiles = new[] { Clip("song 1", 30), Clip("song 2", 45), Clip("song 3", 20) };
         (radio.jingle, radio.whiteNoise) = (Clip("jingle", 8), Clip("white noise", 10));
+        Road(car.gameObject);
+        Flies();
+    }
+
+    // A straight street and a four-way crossroad, each a tile of 50 by 50 facing north.
+    public static LevelGenerator Road(GameObject car)
+    {
+        var road = new GameObject("LevelGenerator").AddComponent<LevelGenerator>();
+        road.car = car;
+        road.StreetChunks = new List<Chunk> { Tile("Street", false) };
+        road.CrossRoadChunks = new List<Chunk> { Tile("Crossroad", true) };
+        Engine.Prefab(road.Checkpoint = Checkpoint());
+        return road;
+    }
+
+    static Chunk Tile(string name, bool crossroad)
+    {
+        var tile = new GameObject(name).AddComponent<Chunk>();
+        (tile.isCrossroad, tile.northstreet, tile.southstreet) = (crossroad, true, true);
+        (tile.eaststreet, tile.weststreet) = (crossroad, crossroad);
+        Engine.Prefab(tile.gameObject);
+        return tile;
+    }
+
+    // A trigger box across the road, whichever way the road runs.
+    public static GameObject Checkpoint()
+    {
+        var checkpoint = new GameObject("Checkpoint");
+        checkpoint.AddComponent<CheckpointCounter>();
+        var box = checkpoint.AddComponent<BoxCollider>();
+        (box.isTrigger, box.size) = (true, new Vector3(10, 2, 10));
+        return checkpoint;
+    }
+
+    public static FlyGenerator Flies()
+    {
+        var generator = new GameObject("FlyGenerator").AddComponent<FlyGenerator>();
+        generator.flies = new[] { new GameObject("Fly"), new GameObject("Big Fly") };
+        foreach (GameObject fly in generator.flies) Engine.Prefab(fly);
+        return generator;
     }
 
     public static AudioClip Clip(string name, int seconds) => AudioClip.Create(name, 8000 * seconds, 1, 8000, false);

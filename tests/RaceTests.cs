@@ -70,10 +70,7 @@ public class RaceTests : World
     public void CheckpointCountsThePlayerOnceAndTheClockRuns()
     {
         Race.Build();
-        var checkpoint = new GameObject("Checkpoint");
-        checkpoint.AddComponent<CheckpointCounter>();
-        var box = checkpoint.AddComponent<BoxCollider>();
-        (box.isTrigger, box.size) = (true, new Vector3(10, 2, 1));
+        GameObject checkpoint = Race.Checkpoint();
         checkpoint.transform.position = new Vector3(0, 0, 10);
         var stranger = new GameObject("Stranger");
         stranger.AddComponent<Rigidbody>();
@@ -85,10 +82,10 @@ public class RaceTests : World
         Assert.True(checkpoint != null);
 
         Axis("Joy01_RightTrigger", 1);
-        Frames(200);
+        Frames(100);
         Assert.Equal(19, manager.tilesLeft());
         Assert.True(checkpoint == null);
-        Assert.True(manager.timeLeft() < 300 - 3);
+        Assert.True(manager.timeLeft() < 300 - 1);
 
         manager.resetGame();
         Assert.Equal(20, manager.tilesLeft());

@@ -14,7 +14,9 @@ public abstract class World : IDisposable
 {
     static readonly HashSet<string> pressed = new HashSet<string>();
 
-    protected World()
+    protected World() => Clear();
+
+    protected static void Clear()
     {
         foreach (string axis in pressed) Input.SetAxis(axis, 0);
         Input.SetJoystickNames();

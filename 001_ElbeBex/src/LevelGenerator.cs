@@ -86,8 +86,7 @@ public class LevelGenerator : MonoBehaviour
         while (running)
         {
             Vector3 position = crossroad.transform.position;
-            // The int overload of Range excludes 3, so WEST is never chosen.
-            var dir = (Chunk.direction)(UnityEngine.Random.Range(0, 3));
+            var dir = (Chunk.direction)(UnityEngine.Random.Range(0, 4));
             id = crossroad.ID;
 
             switch (dir)

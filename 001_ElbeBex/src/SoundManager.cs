@@ -146,9 +146,7 @@ public class SoundManager : MonoBehaviour {
         //apply FadeTime and start song trasition, end coroutine if volume is zero
         while (source.volume > 0)
         {
-            // Changes volume by only 0.1 per FadeTime seconds, so a full fade with FadeTime 1
-            // takes about 10 seconds.
-            source.volume -= 0.1f * Time.deltaTime / FadeTime;
+            source.volume -= Time.deltaTime / FadeTime;
             yield return null;
         }
     }
@@ -159,7 +157,7 @@ public class SoundManager : MonoBehaviour {
         
         while (source.volume < 1)
         {
-            source.volume += 0.1f * Time.deltaTime / FadeTime;
+            source.volume += Time.deltaTime / FadeTime;
             yield return null;
         }
     }

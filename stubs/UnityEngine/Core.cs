@@ -42,6 +42,7 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => Engine.components.OfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.components.OfType<T>().ToArray();
     }
 
     public class Component : Object
