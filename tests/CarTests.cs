@@ -8,7 +8,7 @@ public class CarTests : World
     [Fact]
     public void DefaultMappingDrivesThroughJoystickOne()
     {
-        CarUserControl control = Race.Car();
+        CarUserControl control = Scenes.Car();
         var car = control.GetComponent<CarController>();
         Axis("Joy01_RightTrigger", 1);
         Frames(50);
@@ -48,7 +48,7 @@ public class CarTests : World
     [Fact]
     public void CameraRisesWithSpeed()
     {
-        CarUserControl control = Race.Car();
+        CarUserControl control = Scenes.Car();
         GameObject camera = Camera.main.gameObject;
         Frames(1);
         Assert.Equal(20, camera.transform.localPosition.y);
@@ -60,7 +60,7 @@ public class CarTests : World
     [Fact]
     public void CrashIsSilentAtRestAndLoudAtSpeed()
     {
-        var source = Race.Car().GetComponent<AudioSource>();
+        var source = Scenes.Car().GetComponent<AudioSource>();
         var wall = new GameObject("wall");
         wall.AddComponent<BoxCollider>().size = new Vector3(10, 1, 1);
         Frames(1);

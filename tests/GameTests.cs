@@ -14,7 +14,7 @@ public class GameTests : World
     public void RoadIsBuiltAheadAndRemovedBehind()
     {
         var car = new GameObject("Car");
-        Race.Road(car);
+        Scenes.Road(car);
         Frames(1);
         Chunk start = TileAt(0, 0);
         Assert.True(start.ID == new Index2D(0, 0));
@@ -38,7 +38,7 @@ public class GameTests : World
         for (int i = 0; i < 60 && !west; i++)
         {
             Clear();
-            Race.Road(new GameObject("Car"));
+            Scenes.Road(new GameObject("Car"));
             Frames(1);
             foreach (var checkpoint in UnityEngine.Object.FindObjectsOfType<CheckpointCounter>())
             {
@@ -71,7 +71,7 @@ public class GameTests : World
     public void RadioPlaysSongsAndFadesToNoiseAtAnInterrupt()
     {
         var radio = new GameObject("SoundManager").AddComponent<SoundManager>();
-        (radio.radioFiles, radio.whiteNoise) = (new[] { Race.Clip("song", 1) }, Race.Clip("noise", 10));
+        (radio.radioFiles, radio.whiteNoise) = (new[] { Scenes.Clip("song", 1) }, Scenes.Clip("noise", 10));
         Frames(1);
         var sources = radio.gameObject.GetComponentsInChildren<AudioSource>();
         (AudioSource song, AudioSource noise) = (sources[0], sources[1]);
@@ -90,7 +90,7 @@ public class GameTests : World
     public void FliesLandOnScreenAndAreCleanedOff()
     {
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographicSize = 5;
-        FlyGenerator generator = Race.Flies();
+        FlyGenerator generator = Scenes.Flies();
         Frames(500);
         var flies = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name.EndsWith("Fly(Clone)")).ToList();
         Assert.InRange(flies.Count, 3, 10);

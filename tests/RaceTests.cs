@@ -12,7 +12,7 @@ public class RaceTests : World
     public void RaceStartDealsTheControlsAmongTheJoysticks()
     {
         Input.SetJoystickNames("pad 1", "pad 2", "pad 3");
-        Race.Build();
+        Scenes.Race();
         Frames(1);
         int[] deal = ControlAssign.playerAssignments;
         int[] held = Enumerable.Range(0, 3).Select(p => deal.Count(d => d == p)).ToArray();
@@ -37,7 +37,7 @@ public class RaceTests : World
     public void ReshuffleComesAfterMaxSecondsAndDealsToANewJoystick()
     {
         Input.SetJoystickNames("pad 1");
-        Race.Build();
+        Scenes.Race();
         var manager = Object.FindObjectOfType<GameManager>();
         (manager.minSecToRadioChange, manager.maxSecToRadioChange) = (4, 6);
         Frames(1);
@@ -55,7 +55,7 @@ public class RaceTests : World
     [Fact]
     public void SlotsShowFirstAndLastControlAndHideEmptyOnes()
     {
-        var symbols = Race.PlayerUI().GetComponent<AssignSymbol>();
+        var symbols = Scenes.PlayerUI().GetComponent<AssignSymbol>();
         symbols.setControls(new[] { 2, 2, 2, 2, 2 });
         symbols.setControls(new[] { 0, 1, 0, 0, 1 });
         Assert.Equal("steer", SpriteIn(symbols.p1Control1));
@@ -69,8 +69,8 @@ public class RaceTests : World
     [Fact]
     public void CheckpointCountsThePlayerOnceAndTheClockRuns()
     {
-        Race.Build();
-        GameObject checkpoint = Race.Checkpoint();
+        Scenes.Race();
+        GameObject checkpoint = Scenes.Checkpoint();
         checkpoint.transform.position = new Vector3(0, 0, 10);
         var stranger = new GameObject("Stranger");
         stranger.AddComponent<Rigidbody>();

@@ -4,12 +4,26 @@ using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 
 /// <summary>
-/// Builds the race scene in code, as its scene file would: the car first, then the game manager,
-/// the radio, the road, the flies and the players' UI. Art and sound are blank placeholders.
+/// Builds each scene in code, as its scene file would, with the game's own classes. Art and sound
+/// are blank placeholders.
 /// </summary>
-public static class Race
+public static class Scenes
 {
-    public static void Build()
+    public static readonly string[] Names = { "opening", "menu", "race", "credits" };
+
+    public static void Load(int buildIndex)
+    {
+        switch (buildIndex)
+        {
+            case 0: new GameObject("Opening screen").AddComponent<sceneChange>(); break;
+            case 1: new GameObject("Main menu").AddComponent<MainMenu>(); break;
+            case 2: Race(); break;
+            case 3: new GameObject("Credits").AddComponent<sceneChange>(); break;
+        }
+    }
+
+    // The car first, then the game manager, the radio, the road, the flies and the players' UI.
+    public static void Race()
     {
         CarUserControl car = Car();
         var manager = new GameObject("GameManager").AddComponent<GameManager>();
