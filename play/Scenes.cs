@@ -36,14 +36,13 @@ public static class Scenes
     }
 
     // A straight street and a four-way crossroad, each a tile of 50 by 50 facing north.
-    public static LevelGenerator Road(GameObject car)
+    public static void Road(GameObject car)
     {
         var road = new GameObject("LevelGenerator").AddComponent<LevelGenerator>();
         road.car = car;
         road.StreetChunks = new List<Chunk> { Tile("Street", false) };
         road.CrossRoadChunks = new List<Chunk> { Tile("Crossroad", true) };
         Engine.Prefab(road.Checkpoint = Checkpoint());
-        return road;
     }
 
     static Chunk Tile(string name, bool crossroad)

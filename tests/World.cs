@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Each test starts in an empty scene with no joystick pressed.
 /// </summary>
-public abstract class World : IDisposable
+public abstract class World
 {
     static readonly HashSet<string> pressed = new HashSet<string>();
 
@@ -23,8 +22,6 @@ public abstract class World : IDisposable
         SceneManager.LoadScene(0);
         Engine.Step(0);
     }
-
-    public void Dispose() { }
 
     protected static void Axis(string name, float value)
     {
