@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -48,19 +47,16 @@ static string Status()
     string status = $"[{Scenes.Names[scene]} {Time.time:F2}s]";
     if (scene != 2) return status;
     var symbols = UnityEngine.Object.FindObjectOfType<AssignSymbol>();
-    string[] controls = { "steer", "accel", "gear", "navi", "horn" };
-    string Slot(GameObject slot) => slot.GetComponent<Image>().enabled ? slot.GetComponent<Image>().sprite.name : "-";
     GameObject[][] slots = { new[] { symbols.p1Control1, symbols.p1Control2 }, new[] { symbols.p2Control1, symbols.p2Control2 },
                              new[] { symbols.p3Control1, symbols.p3Control2 }, new[] { symbols.p4Control1, symbols.p4Control2 } };
     var car = UnityEngine.Object.FindObjectOfType<CarController>();
     GameManager game = GameManager.instance;
     AudioSource[] radio = SoundManager.instance.gameObject.GetComponentsInChildren<AudioSource>();
-    int flies = UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.gameObject.name.EndsWith("Fly(Clone)"));
     return status
-        + " deal " + string.Join(" ", controls.Zip(ControlAssign.playerAssignments, (c, p) => $"{c}:P{p + 1}"))
-        + " | slots " + string.Join(" ", slots.Select((s, p) => $"P{p + 1}[{Slot(s[0])} {Slot(s[1])}]"))
+        + " deal " + string.Join(" ", Scenes.Controls.Zip(ControlAssign.playerAssignments, (c, p) => $"{c}:P{p + 1}"))
+        + " | slots " + string.Join(" ", slots.Select((s, p) => $"P{p + 1}[{Scenes.Slot(s[0])} {Scenes.Slot(s[1])}]"))
         + $" | car {car.CurrentSpeed:F1} at {car.transform.position}"
         + $" | tiles passed {game.targetTiles - game.tilesLeft()} left {game.tilesLeft()} built"
         + string.Concat(UnityEngine.Object.FindObjectsOfType<Chunk>().Select(c => $" ({c.ID.x},{c.ID.z})"))
-        + $" | time left {game.timeLeft():F1} | radio {radio[0].clip.name} noise {radio[1].volume:F2} | flies {flies}";
+        + $" | time left {game.timeLeft():F1} | radio {radio[0].clip.name} noise {radio[1].volume:F2} | flies {Scenes.FliesOnScreen().Length}";
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
@@ -10,6 +11,8 @@ using UnityStandardAssets.Vehicles.Car;
 public static class Scenes
 {
     public static readonly string[] Names = { "opening", "menu", "race", "credits" };
+    // The controls in the order of CarUserControl's I_ constants, each named as AssignSymbol's sprite field.
+    public static readonly string[] Controls = { "steer", "accel", "gear", "navi", "horn", "wiper", "air", "slight", "door" };
 
     public static void Load(int buildIndex)
     {
@@ -64,6 +67,12 @@ public static class Scenes
         return checkpoint;
     }
 
+    // What a player's slot shows: the sprite of its control, or "-" when hidden.
+    public static string Slot(GameObject slot) => slot.GetComponent<Image>().enabled ? slot.GetComponent<Image>().sprite.name : "-";
+
+    public static Transform[] FliesOnScreen() =>
+        Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name.EndsWith("Fly(Clone)")).ToArray();
+
     public static FlyGenerator Flies()
     {
         var generator = new GameObject("FlyGenerator").AddComponent<FlyGenerator>();
@@ -105,7 +114,7 @@ public static class Scenes
                 image.AddComponent<Animator>();
                 typeof(AssignSymbol).GetField(image.name).SetValue(symbols, image);
             }
-        foreach (string control in new[] { "steer", "accel", "gear", "navi", "horn", "wiper", "air", "slight", "door" })
+        foreach (string control in Controls)
             typeof(AssignSymbol).GetField(control).SetValue(symbols, new Sprite { name = control });
         return ui;
     }

@@ -92,8 +92,8 @@ public class GameTests : World
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographicSize = 5;
         FlyGenerator generator = Scenes.Flies();
         Frames(500);
-        var flies = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name.EndsWith("Fly(Clone)")).ToList();
-        Assert.InRange(flies.Count, 3, 10);
+        Transform[] flies = Scenes.FliesOnScreen();
+        Assert.InRange(flies.Length, 3, 10);
         Assert.All(flies, f => Assert.True(Math.Abs(f.position.x) <= 5 * 16 / 9f && Math.Abs(f.position.y) <= 5));
         generator.cleanScreen();
         Engine.Step(0);

@@ -1,13 +1,10 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
 public class RaceTests : World
 {
-    static string SpriteIn(GameObject slot) => slot.GetComponent<Image>().enabled ? slot.GetComponent<Image>().sprite.name : null;
-
     [Fact]
     public void RaceStartDealsTheControlsAmongTheJoysticks()
     {
@@ -21,9 +18,8 @@ public class RaceTests : World
 
         var symbols = Object.FindObjectOfType<AssignSymbol>();
         GameObject[] firstSlots = { symbols.p1Control1, symbols.p2Control1, symbols.p3Control1 };
-        string[] sprites = { "steer", "accel", "gear", "navi", "horn" };
         for (int p = 0; p < 3; p++)
-            Assert.Equal(sprites[System.Array.IndexOf(deal, p)], SpriteIn(firstSlots[p]));
+            Assert.Equal(Scenes.Controls[System.Array.IndexOf(deal, p)], Scenes.Slot(firstSlots[p]));
 
         Axis($"Joy0{deal[CarUserControl.I_STEER] + 1}_LeftStickX", 1);
         Axis($"Joy0{deal[CarUserControl.I_ACCEL] + 1}_RightTrigger", 1);
@@ -58,10 +54,10 @@ public class RaceTests : World
         var symbols = Scenes.PlayerUI().GetComponent<AssignSymbol>();
         symbols.setControls(new[] { 2, 2, 2, 2, 2 });
         symbols.setControls(new[] { 0, 1, 0, 0, 1 });
-        Assert.Equal("steer", SpriteIn(symbols.p1Control1));
-        Assert.Equal("navi", SpriteIn(symbols.p1Control2));
-        Assert.Null(SpriteIn(symbols.p3Control1));
-        Assert.Null(SpriteIn(symbols.p3Control2));
+        Assert.Equal("steer", Scenes.Slot(symbols.p1Control1));
+        Assert.Equal("navi", Scenes.Slot(symbols.p1Control2));
+        Assert.Equal("-", Scenes.Slot(symbols.p3Control1));
+        Assert.Equal("-", Scenes.Slot(symbols.p3Control2));
         var animator = symbols.p1Control1.GetComponent<Animator>();
         Assert.Contains(new[] { "switch1", "switch2", "switch3" }, animator.GetBool);
     }
