@@ -70,13 +70,51 @@ public class CarTests : World
         wall.transform.position = new Vector3(0, 0, 10);
         Axis("Joy01_RightTrigger", 1);
         Frames(100);
-        Assert.Equal(1, source.volume);
+        // Hit in first gear, below 25 of the top speed of 125.
+        Assert.InRange(source.volume, 0.05f, 0.2f);
     }
 
     [Theory]
     [InlineData(0)]
     [InlineData(1)]
     public void ElbeBexCarDrivesForwardAndSteersRight(float steer)
+    {
+        Transform car = ElbeBexCar();
+        Axis("Steer", steer);
+        Axis("Accel", 1);
+        Frames(25);
+        Vector3 p = car.position;
+        Assert.True(p.z > 1);
+        Assert.True(steer == 0 ? System.Math.Abs(p.x) < 0.01f : p.x > 0.1f);
+    }
+
+    [Fact]
+    public void ElbeBexCarStopsWhenLetGoAndReversesNoFasterThanMaxSpeed()
+    {
+        Transform car = ElbeBexCar();
+        // A fractional speed, let go, decays to a stop.
+        Axis("Accel", 0.75f);
+        Frames(25);
+        Axis("Accel", 0);
+        Frames(20);
+        float z = car.position.z;
+        Frames(10);
+        Assert.Equal(z, car.position.z);
+
+        // Held in reverse, it backs up at maxSpeed, 0.5 a frame; let go, it stops.
+        Axis("Accel", -1);
+        Frames(150);
+        z = car.position.z;
+        Frames(10);
+        Assert.InRange(z - car.position.z, 5f, 5.2f);
+        Axis("Accel", 0);
+        Frames(60);
+        z = car.position.z;
+        Frames(10);
+        Assert.Equal(z, car.position.z);
+    }
+
+    static Transform ElbeBexCar()
     {
         var car = new GameObject("elbe");
         var axle = new GameObject("steering axis");
@@ -87,11 +125,6 @@ public class CarTests : World
         (player.steeringAxis, player.accelAxis) = ("Steer", "Accel");
         (player.steeringDeadzone, player.accelDeadzone, player.steeringAngle) = (0.1f, 0.1f, 30);
         (player.forwardForceFactor, player.maxSpeed) = (2, 50);
-        Axis("Steer", steer);
-        Axis("Accel", 1);
-        Frames(25);
-        Vector3 p = car.transform.position;
-        Assert.True(p.z > 1);
-        Assert.True(steer == 0 ? System.Math.Abs(p.x) < 0.01f : p.x > 0.1f);
+        return car.transform;
     }
 }

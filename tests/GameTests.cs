@@ -29,6 +29,14 @@ public class GameTests : World
         Assert.NotNull(TileAt(0, 0));
         Assert.NotNull(TileAt(0, 100));
         Assert.Equal(next.isCrossroad, TileAt(50, 50) != null && TileAt(-50, 50) != null);
+
+        // Off the road into an unbuilt cell, then back: the road stays and goes on being built.
+        car.transform.position = new Vector3(100, 0, 0);
+        Frames(1);
+        Assert.NotNull(TileAt(0, 100));
+        car.transform.position = new Vector3(0, 0, 80);
+        Frames(1);
+        Assert.NotNull(TileAt(0, 150));
     }
 
     [Fact]

@@ -35,10 +35,11 @@ public static class ControlAssign {
         lastUpdate = Time.time;
         playerAssignments = new int[nControls];
         CUC = thisCUC;
-        // The first deal happens right away, while the first reshuffle waits the full maxDurance.
+        // The first deal happens right away, while the first reshuffle waits the full maxDurance,
+        // set first so that the deal times the radio's interrupt by it.
+        nextDurance = maxDurance;
         assignNew();
 
-        nextDurance = maxDurance;
         Debug.Log("Init durance: " + nextDurance);
     }
 

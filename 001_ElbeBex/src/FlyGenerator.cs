@@ -52,8 +52,6 @@ public class FlyGenerator : MonoBehaviour {
         foreach(GameObject o in spawnedFlies) {
             Destroy(o);
         }
-        // Destroy is deferred to the end of the frame, so the references are still non-null here
-        // and the list keeps them until a later call.
-        spawnedFlies.RemoveAll(o => o==null);
+        spawnedFlies.Clear();
     }
 }

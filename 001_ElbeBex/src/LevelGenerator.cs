@@ -142,9 +142,12 @@ public class LevelGenerator : MonoBehaviour
 
     void onChunkchange(Index2D id)
     {
+        // If the car leaves the road into an unbuilt cell, the current tile and the road stay.
+        if (getChunkByID(id) == null)
+        {
+            return;
+        }
         Chunk oldChunk = currentChunk;
-        // Assumes the car's new cell exists; if the car leaves the road into an unbuilt cell,
-        // currentChunk becomes null.
         currentChunk = getChunkByID(id);
         // Iterates backwards so that removing items does not skip entries.
         for (int j = chunkList.Count - 1; j >= 0; j--)
@@ -218,10 +221,10 @@ public class LevelGenerator : MonoBehaviour
 
     Index2D getCarChunk()
     {
-        // The +25 and /50 assume chunkdistance is 50 with tiles centred on their index; e.g. x =
-        // 24 gives cell 0 and x = 26 gives cell 1.
-        int xIndex = (int)Math.Floor((car.transform.position.x + 25f) / 50f);
-        int zIndex = (int)Math.Floor((car.transform.position.z + 25f) / 50f);
+        // Tiles are centred on their index; e.g. with chunkdistance 50, x = 24 gives cell 0 and
+        // x = 26 gives cell 1.
+        int xIndex = (int)Math.Floor((car.transform.position.x + chunkdistance / 2) / chunkdistance);
+        int zIndex = (int)Math.Floor((car.transform.position.z + chunkdistance / 2) / chunkdistance);
 
         return new Index2D(xIndex, zIndex);
     }

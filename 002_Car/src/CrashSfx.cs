@@ -12,8 +12,8 @@ public class CrashSfx : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter (Collision collision) {
-		// The sound gets louder with speed, with speeds from 0 to 0.2 mapped onto volumes 0 to 1.
-		float volume = CommonTools.MapValue(carController.CurrentSpeed,0f,0.2f,0f,1f);
+		// The sound gets louder with speed, with speeds from 0 to 125 mapped onto volumes 0 to 1.
+		float volume = CommonTools.MapValue(carController.CurrentSpeed,0f,125f,0f,1f);
 		print("crash with speed: " + volume);
 		
 		audioSource.volume = volume;

@@ -57,16 +57,24 @@ namespace ElbeBex
 			// speed depends on frame rate.
 			transform.position += steeringDirection * (currentSpeed / 100f);
             
-            // The clamp and the decay of 1 per frame come after the move, so a speed above the
-            // maximum is applied for one frame.
+            // The clamp and the decay of 1 per frame toward zero come after the move, so a speed
+            // beyond the maximum is applied for one frame.
             if(currentSpeed > maxSpeed)
             {
                 currentSpeed = maxSpeed;
             }
+            if(currentSpeed < -maxSpeed)
+            {
+                currentSpeed = -maxSpeed;
+            }
             
             if(currentSpeed > 0)
             {
-                currentSpeed--;
+                currentSpeed = Mathf.Max(currentSpeed - 1, 0);
+            }
+            else if(currentSpeed < 0)
+            {
+                currentSpeed = Mathf.Min(currentSpeed + 1, 0);
             }
         }
     }
