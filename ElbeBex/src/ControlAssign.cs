@@ -11,7 +11,7 @@ public static class ControlAssign {
 
     public  static int[] playerAssignments;
     private static AssignSymbol plUI;
-    private static UnityStandardAssets.Vehicles.Car.CarUserControl CUC;
+    private static CarUserControl CUC;
     private static int minControlDuranceSec;
     private static int maxControlDuranceSec;
     private static float lastUpdate;
@@ -23,7 +23,7 @@ public static class ControlAssign {
     /// <summary>
     /// init must run before update or assignNew, which use the arrays and references it sets.
     /// </summary>
-    public static void init(int numControls,int numPlayers, int minDurance, int maxDurance,GameObject playerUI, UnityStandardAssets.Vehicles.Car.CarUserControl thisCUC)   { 
+    public static void init(int numControls,int numPlayers, int minDurance, int maxDurance,GameObject playerUI, CarUserControl thisCUC)   { 
         Debug.Log("init called");
         nControls=numControls;
         minControlDuranceSec = minDurance;

@@ -45,7 +45,7 @@ public class FlyGenerator : MonoBehaviour {
 
         // The x range is the orthographic half-height times the aspect ratio, e.g. size 5 at 16:9
         // gives about ±8.9.
-        spawnedFlies.Add(Instantiate(flies[rndFly], new Vector2(UnityEngine.Random.Range(-Camera.main.orthographicSize * Screen.width / Screen.height, Camera.main.orthographicSize * Screen.width / Screen.height), UnityEngine.Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize)),rotation) as GameObject);
+        spawnedFlies.Add(Instantiate(flies[rndFly], new Vector2(UnityEngine.Random.Range(-Camera.main.orthographicSize * Screen.width / Screen.height, Camera.main.orthographicSize * Screen.width / Screen.height), UnityEngine.Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize)),rotation));
     }
 
     public void cleanScreen() {

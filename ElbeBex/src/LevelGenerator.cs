@@ -231,8 +231,7 @@ public class LevelGenerator : MonoBehaviour
 
     Chunk getNewRandomStreetChunk()
     {
-        Chunk nextBlock = StreetChunks[rnd.Next(StreetChunks.Count)];
-        return nextBlock;
+        return StreetChunks[rnd.Next(StreetChunks.Count)];
     }
 
     Chunk getChunkByID(Index2D id)
@@ -253,7 +252,6 @@ public class LevelGenerator : MonoBehaviour
 
     Chunk getNewRandomCrossRoadChunk()
     {
-        Chunk nextBlock = CrossRoadChunks[rnd.Next(CrossRoadChunks.Count)];
-        return nextBlock;
+        return CrossRoadChunks[rnd.Next(CrossRoadChunks.Count)];
     }
 }

@@ -39,7 +39,6 @@ public static class NavMeshCreator
                 if (child.gameObject.CompareTag("Ground"))
                 {
                     Debug.Log("found street");
-                    GameObject street = child.gameObject;
                 }
 
             }
