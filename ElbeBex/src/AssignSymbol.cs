@@ -10,7 +10,7 @@ public class AssignSymbol : MonoBehaviour {
     /// <summary>
     /// Slot flags: indices 0-3 are the first slot of players 1-4, and 4-7 their second slot.
     /// </summary>
-    private const int spriteSize = 8;
+    private const int numSlots = 8;
 
 
 
@@ -47,7 +47,7 @@ public class AssignSymbol : MonoBehaviour {
     /// <param name="playerControls">player id for each control</param>
     public void setControls(int[] playerControls) { 
         // A new bool array already starts all false, so the loop below changes nothing.
-        bool[] controlIsSet = new bool[spriteSize] ;
+        bool[] controlIsSet = new bool[numSlots] ;
         for (int i = 0; i < nPlayers; i++) 
             controlIsSet[i] = false;
 
